@@ -1,0 +1,11 @@
+namespace Quirco.Common.DeviceIntergration
+{
+    public static class KnownDeviceInterfaces
+    {
+        public const string KeyLockHoist = "KeyLockHoist";
+    }
+
+    public abstract class SerializableSettings
+    {
+    }
+}
