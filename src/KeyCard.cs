@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Runtime.InteropServices;
+using System.Text;
 using Quirco.Common.DeviceIntergration.KeyCard;
 
 namespace Torvitro.HMS.KeyLock.Hoist
@@ -12,14 +13,14 @@ namespace Torvitro.HMS.KeyLock.Hoist
             string beginTime, string endTime, string dataSource, string userId, string password);
 
         [DllImport("btlock57N.dll", SetLastError = true)]
-        public static extern int DBRead_Guest_Card(string ip, int port, byte dataBaseType, string doorId, string suitdoor, string pubDoor,
-            string beginTime, string endTime, string dataSource, string userId, string password);
+        public static extern int DBRead_Guest_Card(string ip, int port, byte dataBaseType, StringBuilder doorId, string suitdoor, string pubDoor,
+            StringBuilder beginTime, StringBuilder endTime, string dataSource, string userId, string password);
 
         public override KeyCardReadInfo ReadCard()
         {
-            var rcvBeginTime = string.Empty;
-            var rcvEndTime = string.Empty;
-            var rcvDoorId = string.Empty;
+            var rcvBeginTime = new StringBuilder(256);
+            var rcvEndTime = new StringBuilder(256);
+            var rcvDoorId = new StringBuilder(256);
             int retVal;
             try
             {
@@ -49,9 +50,9 @@ namespace Torvitro.HMS.KeyLock.Hoist
 
             var cardInfo = new KeyCardReadInfo
             {
-                RoomNo = rcvDoorId,
-                DateTimeFrom = DateTime.ParseExact(rcvBeginTime, "yyMMddHHmm", CultureInfo.InvariantCulture),
-                DateTimeTo = DateTime.ParseExact(rcvEndTime, "yyMMddHHmm", CultureInfo.InvariantCulture)
+                RoomNo = rcvDoorId.ToString(),
+                DateTimeFrom = DateTime.ParseExact(rcvBeginTime.ToString(), "yyMMddHHmm", CultureInfo.InvariantCulture),
+                DateTimeTo = DateTime.ParseExact(rcvEndTime.ToString(), "yyMMddHHmm", CultureInfo.InvariantCulture)
             };
             return cardInfo;
         }

@@ -24,11 +24,11 @@ namespace Torvitro.HMS.KeyLock.Hoist.Tests
             return device;
         }
 
-        private static KeyCardInfo Card(string roomNo)
+        private static KeyCardInfo Card()
         {
             return new KeyCardInfo
             {
-                RoomNo = roomNo,
+                RoomNo = "101",
                 DateTimeFrom = new DateTime(2026, 12, 11, 14, 0, 0),
                 DateTimeTo = new DateTime(2026, 12, 13, 12, 0, 0)
             };
@@ -44,8 +44,27 @@ namespace Torvitro.HMS.KeyLock.Hoist.Tests
         public void WriteToUnreachableDataSourceThrows()
         {
             var device = CreateDevice(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "card"));
-            var ex = Assert.Throws<KeyCardDeviceException>(() => device.WriteCard(Card("101"), "test", default(CardCreationMode)));
+            var ex = Assert.Throws<KeyCardDeviceException>(() => device.WriteCard(Card(), "test", default(CardCreationMode)));
             Assert.EndsWith("Database connection error", ex.Message);
+        }
+
+        [Fact]
+        public void WrittenCardReadsBack()
+        {
+            var device = CreateDevice(Path.GetTempFileName());
+            device.WriteCard(Card(), "test", default(CardCreationMode));
+            var card = device.ReadCard();
+            Assert.Equal("101", card.RoomNo);
+            Assert.Equal(Card().DateTimeFrom, card.DateTimeFrom);
+            Assert.Equal(Card().DateTimeTo, card.DateTimeTo);
+        }
+
+        [Fact]
+        public void ReadWithNoCardThrows()
+        {
+            var device = CreateDevice(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+            var ex = Assert.Throws<KeyCardDeviceException>(() => device.ReadCard());
+            Assert.EndsWith("No card error", ex.Message);
         }
     }
 }
