@@ -3,7 +3,6 @@ using System.IO;
 using Microsoft.Practices.Unity;
 using Quirco.Common.DeviceIntergration;
 using Quirco.Common.DeviceIntergration.KeyCard;
-using Torvitro.HMS.KeyLock.Hoist;
 using Xunit;
 
 namespace Torvitro.HMS.KeyLock.Hoist.Tests
